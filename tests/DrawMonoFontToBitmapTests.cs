@@ -1,0 +1,67 @@
+using System;
+using System.Drawing;
+using GiveYourFontsMono;
+using Xunit;
+
+public class DrawMonoFontToBitmapTests
+{
+	static DrawResults Draw (int size, int adjustHeight, int adjustWidth, bool showGrid, DrawResults result = null)
+	{
+		result = result ?? new DrawResults ();
+		using (var font = new Font (FontFamily.GenericSansSerif, 12))
+			new DrawMonoFontToBitmap ().DrawToBitmap ("0123456789", font, true, Color.Green, size, size, adjustHeight, adjustWidth, showGrid, 3, result);
+		return result;
+	}
+
+	static bool Has (Bitmap bitmap, Func<Color, bool> match, Rectangle area)
+	{
+		area.Intersect (new Rectangle (Point.Empty, bitmap.Size));
+		for (int x = area.Left; x < area.Right; x++)
+			for (int y = area.Top; y < area.Bottom; y++)
+				if (match (bitmap.GetPixel (x, y)))
+					return true;
+		return false;
+	}
+
+	static Func<Color, bool> Exactly (Color colour) => c => c.ToArgb () == colour.ToArgb ();
+
+	[Fact]
+	public void EachCharacterLandsInItsOwnCellInTheColourGiven ()
+	{
+		var r = Draw (300, 0, 0, false);
+		int w = r.SpriteFontWidth, h = r.SpriteFontHeight;
+		Assert.Equal (4, r.SpriteColumns);
+		// 5 cells a row: the eleventh cell, the first of row 2, stays empty.
+		for (int cell = 0; cell < 11; cell++)
+			Assert.Equal (cell < 10, Has (r.SpriteFontBitmap, Exactly (Color.Green), new Rectangle (cell % 5 * w, cell / 5 * h, w, h)));
+	}
+
+	[Fact]
+	public void SizeZeroFitsTheSheetOfTheEarlierCall ()
+	{
+		var r = Draw (0, 0, 0, false, Draw (300, 0, 0, false));
+		Assert.Equal (r.SpriteFontWidth * (r.SpriteColumns + 1), r.SpriteFontBitmap.Width);
+		Assert.Equal (r.SpriteFontHeight * (r.SpriteRows + 1), r.SpriteFontBitmap.Height);
+	}
+
+	[Fact]
+	public void AdjustmentAddsWholePixelsAndKeepsAtLeastOne ()
+	{
+		var plain = Draw (300, 0, 0, false);
+		var grown = Draw (300, 2, 3, false);
+		var shrunk = Draw (300, -1000, -1000, false);
+		Assert.Equal (new[] { plain.SpriteFontWidth + 3, plain.SpriteFontHeight + 2, 1, 1 },
+			new[] { grown.SpriteFontWidth, grown.SpriteFontHeight, shrunk.SpriteFontWidth, shrunk.SpriteFontHeight });
+	}
+
+	[Fact]
+	public void GridOutlinesCellsInBlueAndSheetInRedOnlyWhenAsked ()
+	{
+		var all = new Rectangle (0, 0, 300, 300);
+		foreach (bool showGrid in new[] { false, true }) {
+			var bitmap = Draw (300, 0, 0, showGrid).SpriteFontBitmap;
+			Assert.Equal (showGrid, Has (bitmap, Exactly (Color.Blue), all));
+			Assert.Equal (showGrid, Has (bitmap, Exactly (Color.Red), all));
+		}
+	}
+}
