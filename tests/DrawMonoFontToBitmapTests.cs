@@ -1,4 +1,3 @@
-using System;
 using System.Drawing;
 using GiveYourFontsMono;
 using Xunit;
@@ -13,17 +12,14 @@ public class DrawMonoFontToBitmapTests
 		return result;
 	}
 
-	static bool Has (Bitmap bitmap, Func<Color, bool> match, Rectangle area)
+	static bool Has (Bitmap bitmap, Color colour, Rectangle area)
 	{
-		area.Intersect (new Rectangle (Point.Empty, bitmap.Size));
 		for (int x = area.Left; x < area.Right; x++)
 			for (int y = area.Top; y < area.Bottom; y++)
-				if (match (bitmap.GetPixel (x, y)))
+				if (bitmap.GetPixel (x, y).ToArgb () == colour.ToArgb ())
 					return true;
 		return false;
 	}
-
-	static Func<Color, bool> Exactly (Color colour) => c => c.ToArgb () == colour.ToArgb ();
 
 	[Fact]
 	public void EachCharacterLandsInItsOwnCellInTheColourGiven ()
@@ -33,7 +29,7 @@ public class DrawMonoFontToBitmapTests
 		Assert.Equal (4, r.SpriteColumns);
 		// 5 cells a row: the eleventh cell, the first of row 2, stays empty.
 		for (int cell = 0; cell < 11; cell++)
-			Assert.Equal (cell < 10, Has (r.SpriteFontBitmap, Exactly (Color.Green), new Rectangle (cell % 5 * w, cell / 5 * h, w, h)));
+			Assert.Equal (cell < 10, Has (r.SpriteFontBitmap, Color.Green, new Rectangle (cell % 5 * w, cell / 5 * h, w, h)));
 	}
 
 	[Fact]
@@ -60,8 +56,8 @@ public class DrawMonoFontToBitmapTests
 		var all = new Rectangle (0, 0, 300, 300);
 		foreach (bool showGrid in new[] { false, true }) {
 			var bitmap = Draw (300, 0, 0, showGrid).SpriteFontBitmap;
-			Assert.Equal (showGrid, Has (bitmap, Exactly (Color.Blue), all));
-			Assert.Equal (showGrid, Has (bitmap, Exactly (Color.Red), all));
+			Assert.Equal (showGrid, Has (bitmap, Color.Blue, all));
+			Assert.Equal (showGrid, Has (bitmap, Color.Red, all));
 		}
 	}
 }
