@@ -70,7 +70,7 @@ namespace GiveYourFontsMono
 					var p = new Pen (Color.Blue);
 					try {
 						float approxCols = (float)text.Length / (float)approxRows;
-						if (approxCols < 0) {
+						if (approxCols < 0 || approxRows == 0) {
 							approxCols = 1;
 						}
 						//round up                              

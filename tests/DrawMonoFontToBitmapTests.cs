@@ -4,11 +4,11 @@ using Xunit;
 
 public class DrawMonoFontToBitmapTests
 {
-	static DrawResults Draw (int size, int adjustHeight, int adjustWidth, bool showGrid, DrawResults result = null)
+	static DrawResults Draw (int size, int adjustHeight, int adjustWidth, bool showGrid, DrawResults result = null, int approxRows = 3)
 	{
 		result = result ?? new DrawResults ();
 		using (var font = new Font (FontFamily.GenericSansSerif, 12))
-			new DrawMonoFontToBitmap ().DrawToBitmap ("0123456789", font, true, Color.Green, size, size, adjustHeight, adjustWidth, showGrid, 3, result);
+			new DrawMonoFontToBitmap ().DrawToBitmap ("0123456789", font, true, Color.Green, size, size, adjustHeight, adjustWidth, showGrid, approxRows, result);
 		return result;
 	}
 
@@ -30,6 +30,9 @@ public class DrawMonoFontToBitmapTests
 		// 5 cells a row: the eleventh cell, the first of row 2, stays empty.
 		for (int cell = 0; cell < 11; cell++)
 			Assert.Equal (cell < 10, Has (r.SpriteFontBitmap, Color.Green, new Rectangle (cell % 5 * w, cell / 5 * h, w, h)));
+		// 0 rows falls back to 1 column, rounded up to 2 as for rows below 0.
+		r = Draw (300, 0, 0, false, null, 0);
+		Assert.Equal (new[] { 2, 3 }, new[] { r.SpriteColumns, r.SpriteRows });
 	}
 
 	[Fact]
