@@ -91,20 +91,20 @@ namespace GiveYourFontsMono
 
 						foreach (char c in text) {
 
-							string textWide = c.ToString ();
-							SizeF size = graphics.MeasureString (textWide, font);
+							string characterText = c.ToString ();
+							SizeF size = graphics.MeasureString (characterText, font);
 							// Centres the glyph in its cell, e.g. a 12-wide glyph in a 20-wide
 							// cell starts at x = 4.
 							float x = characterSize.Width / 2 - size.Width / 2;
 							float y = characterSize.Height / 2 - size.Height / 2;
 
 
-							float ex = col * characterSize.Width;
-							float wy = row * characterSize.Height;
-							graphics.DrawString (textWide, font, brush, new PointF (ex + x, wy + y));
+							float cellX = col * characterSize.Width;
+							float cellY = row * characterSize.Height;
+							graphics.DrawString (characterText, font, brush, new PointF (cellX + x, cellY + y));
 
 							if (showGrid) {
-								graphics.DrawRectangle (p, ex, wy, characterSize.Width, characterSize.Height);
+								graphics.DrawRectangle (p, cellX, cellY, characterSize.Width, characterSize.Height);
 							}
 
 							col++;
