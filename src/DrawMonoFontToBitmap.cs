@@ -69,22 +69,21 @@ namespace GiveYourFontsMono
 
 					var p = new Pen (Color.Blue);
 					try {
-						float approxCols = (float)text.Length / (float)approxRows;
+						float approxCols = (float)text.Length / approxRows;
 						if (approxCols < 0 || approxRows == 0) {
 							approxCols = 1;
 						}
 						//round up                              
-						int iApproxRows = approxRows;
 						int iApproxCols = (int)approxCols;
 
 						// Rounds the column count up, e.g. 10 characters over 3 rows gives 3.33,
 						// which becomes 3, and since 9 < 10 it becomes 4.
-						if (iApproxRows * iApproxCols < text.Length) {
+						if (approxRows * iApproxCols < text.Length) {
 							iApproxCols = iApproxCols + 1;
 						}
 
 						result.SpriteColumns = iApproxCols;
-						result.SpriteRows = iApproxRows;
+						result.SpriteRows = approxRows;
 
 						int row = 0;
 						int col = 0;
